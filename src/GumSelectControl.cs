@@ -56,8 +56,9 @@ public class GumSelectControl : MonoBehaviour, IPointerDownHandler
         
         if (_index != 0 && _status == 0)
         {
-            // The shared yes button is rebound to this figure so that the ad unlocks the one that
-            // was tapped.
+            // The shared yes button is rebound to this figure and turned back on, so that the ad
+            // unlocks the one that was tapped.
+            _yesButtonBuyPanel.interactable = true;
             _yesButtonBuyPanel.onClick.RemoveAllListeners();
             _yesButtonBuyPanel.onClick.AddListener(SendShowVideo); 
             _questionPlayerADsShow.SetActive(true); 

@@ -113,6 +113,7 @@ public class SelectAndDragDress : MonoBehaviour, IDragHandler, IEndDragHandler, 
                 Debug.Log("Мы попали в ногу");
                 _chidrenImage.enabled = true;
                 _chidrenImage.sprite = _mainSprite;
+                _ids.GetIndex(_indexForDressScene);
                 
                 if (_gm._isTutorialProgress == 0)
                 {

@@ -205,6 +205,7 @@ public class SharControl : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
 
         _allPartsMesh[0].gameObject.SetActive(false);
         _step = 1;
+        Send2Cykle();
     }
     public void Send2Cykle()
     {        
@@ -282,6 +283,7 @@ public class SharControl : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
 
         _allPartsMesh[1].gameObject.SetActive(false);
         _step = 2;
+        Send3Cykle();
     }
 
     public void Send3Cykle()
@@ -360,6 +362,9 @@ public class SharControl : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
 
         _allPartsMesh[2].gameObject.SetActive(false);
         _step = 3;
+        // The third layer ends the round: a doll is won and one spin is used.
+        _gm.ApplySpriteGirlToScene();
+        _gm.CounterRotateSharUi();
     }
 
     private IEnumerator TimerForTutor()

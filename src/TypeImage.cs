@@ -1,0 +1,9 @@
+/// <summary>
+/// The kind of garment, by the part of the doll that wears it.
+/// </summary>
+public enum TypeImage
+{
+    Head,
+    Body,
+    Foot
+}
