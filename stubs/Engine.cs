@@ -79,9 +79,7 @@ namespace UnityEngine
         /// <summary>A press and release on the object.</summary>
         public static void Tap(GameObject go)
         {
-            var data = new PointerEventData { position = Input.mousePosition };
-            foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
-                handler.OnPointerDown(data);
+            Press(go);
             foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
                 Send(behaviour, "OnMouseDown");
             Button button = go.GetComponent<Button>();
@@ -92,9 +90,7 @@ namespace UnityEngine
         /// <summary>A press on the object, a drag to the screen point and a drop there.</summary>
         public static void Drag(GameObject go, Vector2 screenPoint)
         {
-            var data = new PointerEventData { position = Input.mousePosition };
-            foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
-                handler.OnPointerDown(data);
+            PointerEventData data = Press(go);
             foreach (IBeginDragHandler handler in go.GetComponents<IBeginDragHandler>())
                 handler.OnBeginDrag(data);
             Input.mousePosition = screenPoint;
@@ -103,6 +99,15 @@ namespace UnityEngine
                 handler.OnDrag(data);
             foreach (IEndDragHandler handler in go.GetComponents<IEndDragHandler>())
                 handler.OnEndDrag(data);
+        }
+
+        /// <summary>The press at the pointer: the object's pointer-down handlers.</summary>
+        private static PointerEventData Press(GameObject go)
+        {
+            var data = new PointerEventData { position = Input.mousePosition };
+            foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
+                handler.OnPointerDown(data);
+            return data;
         }
 
         internal static void Activate(GameObject top, bool active)
@@ -139,10 +144,14 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in _behaviours.ToArray())
             {
-                if (!behaviour.gameObject.activeInHierarchy || (message == "Start" && behaviour._started))
+                if (!behaviour.gameObject.activeInHierarchy)
                     continue;
                 if (message == "Start")
+                {
+                    if (behaviour._started)
+                        continue;
                     behaviour._started = true;
+                }
                 Send(behaviour, message);
             }
         }

@@ -23,8 +23,8 @@ namespace UnityEngine
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            // A UI object's transform is a RectTransform, as in the engine; the other components are
-            // added with AddComponent.
+            // A UI object's transform is a RectTransform, as in the engine. Only RectTransform is read
+            // from the list: the scene adds every other component with AddComponent.
             transform = components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform();
             transform._gameObject = this;
             _components.Add(transform);

@@ -46,11 +46,12 @@ namespace UnityEngine
         {
             hitInfo = default;
             hitInfo.distance = float.PositiveInfinity;
+            Vector3 unit = direction.normalized;
             foreach (GameObject go in Engine._objects.FindAll(o => o.activeInHierarchy))
             {
                 foreach (BoxCollider box in go.GetComponents<BoxCollider>())
                 {
-                    if (Distance(box, origin, direction.normalized, out float distance) && distance < hitInfo.distance)
+                    if (Distance(box, origin, unit, out float distance) && distance < hitInfo.distance)
                     {
                         hitInfo.collider = box;
                         hitInfo.distance = distance;
