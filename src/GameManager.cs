@@ -141,35 +141,35 @@ public class GameManager : MonoBehaviour
 
         // Random.RandomRange excludes the upper bound, so the index is in [0, Count); an empty
         // list makes the indexing throw.
-        int _itemRundomHead = Random.RandomRange(0, _closedHead.Count);
+        int _itemRandomHead = Random.RandomRange(0, _closedHead.Count);
         // InsertStatus saves the unlock. An item can be picked again because it is never removed
         // from the list.
-        _closedHead[_itemRundomHead].GetComponent<IParents>().InsertStatus();
-        _headImageOnCirkle.sprite = _closedHead[_itemRundomHead].GetComponent<Image>().sprite;
+        _closedHead[_itemRandomHead].GetComponent<IParents>().InsertStatus();
+        _headImageOnCirkle.sprite = _closedHead[_itemRandomHead].GetComponent<Image>().sprite;
         _headImageOnCirkle.gameObject.SetActive(true);
     }
 
     public void ApplySpriteBodyToScene()
     {
-        int _itemRundomBody = Random.RandomRange(0, _closedBody.Count);
-        _closedBody[_itemRundomBody].GetComponent<IParents>().InsertStatus();
-        _bodyImageOnCirkle.sprite = _closedBody[_itemRundomBody].GetComponent<Image>().sprite;
+        int _itemRandomBody = Random.RandomRange(0, _closedBody.Count);
+        _closedBody[_itemRandomBody].GetComponent<IParents>().InsertStatus();
+        _bodyImageOnCirkle.sprite = _closedBody[_itemRandomBody].GetComponent<Image>().sprite;
         _bodyImageOnCirkle.gameObject.SetActive(true);
     }
 
     public void ApplySpriteFootToScene()
     {
-        int _itemRundomFoot = Random.RandomRange(0, _closedFoot.Count);
-        _closedFoot[_itemRundomFoot].GetComponent<IParents>().InsertStatus();
-        _footImageOnCirkle.sprite = _closedFoot[_itemRundomFoot].GetComponent<Image>().sprite;
+        int _itemRandomFoot = Random.RandomRange(0, _closedFoot.Count);
+        _closedFoot[_itemRandomFoot].GetComponent<IParents>().InsertStatus();
+        _footImageOnCirkle.sprite = _closedFoot[_itemRandomFoot].GetComponent<Image>().sprite;
         _footImageOnCirkle.gameObject.SetActive(true);
     }
 
     public void ApplySpriteGirlToScene()
     {
-        int _itemRundomGirls = Random.RandomRange(0, _closedGirls.Count);
-        _closedGirls[_itemRundomGirls].GetComponent<IParents>().InsertStatus();
-        _girlImageOnCirkle.sprite = _closedGirls[_itemRundomGirls].GetComponent<Image>().sprite;
+        int _itemRandomGirls = Random.RandomRange(0, _closedGirls.Count);
+        _closedGirls[_itemRandomGirls].GetComponent<IParents>().InsertStatus();
+        _girlImageOnCirkle.sprite = _closedGirls[_itemRandomGirls].GetComponent<Image>().sprite;
         _girlImageOnCirkle.gameObject.SetActive(true);
     }
 
@@ -215,10 +215,10 @@ public class GameManager : MonoBehaviour
         _tutorial.SetActive(false);
     }
 
-    public void InsertCountMoney(int _mon)
+    public void InsertCountMoney(int _amount)
     {
         // Money is stored and shown after every change, and a negative amount works as a spend.
-        _money += _mon;
+        _money += _amount;
         foreach (var item in _allTextMoney)
             item.text = _money.ToString();
         PlayerPrefs.SetInt("_money", _money);
@@ -278,11 +278,11 @@ public class GameManager : MonoBehaviour
     /// The panels and price are remembered so that ShowAd can decide which panel to show after the
     /// reward.
     /// </summary>
-    public void Input500Reward(GameObject _notEnou, GameObject _buyPan, int _getN)
+    public void Input500Reward(GameObject _notEnough, GameObject _buyPanel, int _price)
     {
-        _getNotEnough = _notEnou;
-        _getBuyPanel = _buyPan;
-        _getLastNumber = _getN;
+        _getNotEnough = _notEnough;
+        _getBuyPanel = _buyPanel;
+        _getLastNumber = _price;
     }
 
     public void ShowAd()

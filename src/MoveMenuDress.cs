@@ -4,8 +4,8 @@ public class MoveMenuDress : MonoBehaviour
 {
     private RectTransform _rt;
     private float _time;
-    private bool _leftIntrepolate;
-    private bool _rightIntrepolate;
+    private bool _leftInterpolate;
+    private bool _rightInterpolate;
 
     private void Awake()
     {
@@ -21,13 +21,13 @@ public class MoveMenuDress : MonoBehaviour
         else
             return;
 
-        if (_leftIntrepolate)
+        if (_leftInterpolate)
         {
             // Lerping from the current position with a growing t eases out, and the motion reaches
             // the target x of 7 when t hits 1.
             _rt.anchoredPosition = Vector2.Lerp(_rt.anchoredPosition, new Vector2(7, _rt.anchoredPosition.y), _time);
         }
-        if (_rightIntrepolate)
+        if (_rightInterpolate)
         {
             _rt.anchoredPosition = Vector2.Lerp(_rt.anchoredPosition, new Vector2(154, _rt.anchoredPosition.y), _time);
         }
@@ -36,15 +36,15 @@ public class MoveMenuDress : MonoBehaviour
     public void ShowMenu ()
     {
         _time = 0;
-        _leftIntrepolate = true;
-        _rightIntrepolate = false;
+        _leftInterpolate = true;
+        _rightInterpolate = false;
     }
 
     public void HideMenu ()
     {
         _time = 0;
-        _leftIntrepolate = false;
-        _rightIntrepolate = true;
+        _leftInterpolate = false;
+        _rightInterpolate = true;
     }
 
     public void SendNeedBool ()
@@ -54,14 +54,14 @@ public class MoveMenuDress : MonoBehaviour
         if (_rt.anchoredPosition.x > 45)
         {
             _time = 0;
-            _leftIntrepolate = true;
-            _rightIntrepolate = false;
+            _leftInterpolate = true;
+            _rightInterpolate = false;
         }
         else
         {
             _time = 0;
-            _leftIntrepolate = false;
-            _rightIntrepolate = true;
+            _leftInterpolate = false;
+            _rightInterpolate = true;
         }
     }
 

@@ -11,8 +11,8 @@ public class MoveMenuKukl : MonoBehaviour
 
     private RectTransform _rt;
     private float _time;
-    private bool _leftIntrepolate;
-    private bool _rightIntrepolate;
+    private bool _leftInterpolate;
+    private bool _rightInterpolate;
 
     public GameObject _rightArrow;
     public GameObject _leftArrow;
@@ -25,36 +25,36 @@ public class MoveMenuKukl : MonoBehaviour
     public void ShowMenu()
     {
         _time = 0;
-        _leftIntrepolate = true;
-        _rightIntrepolate = false;
+        _leftInterpolate = true;
+        _rightInterpolate = false;
     }
 
     public void HideMenu()
     {
         _time = 0;
-        _leftIntrepolate = false;
-        _rightIntrepolate = true;
+        _leftInterpolate = false;
+        _rightInterpolate = true;
     }
 
     public void SendNeedBool()
     {
         // The flag checks ignore a second tap while a slide in the same direction is running.
-        if (_rt.anchoredPosition.x < -61 && _leftIntrepolate == false)
+        if (_rt.anchoredPosition.x < -61 && _leftInterpolate == false)
         {
             _time = 0;
-            _leftIntrepolate = true;
-            _rightIntrepolate = false;
+            _leftInterpolate = true;
+            _rightInterpolate = false;
             // The opposite coroutine is stopped so that two slides never fight over
             // anchoredPosition.
             if (_leftCor != null)
                 StopCoroutine(_leftCor);
             _rightCor = StartCoroutine(RightMove());
         }
-        else if (_rightIntrepolate == false)
+        else if (_rightInterpolate == false)
         {
             _time = 0;
-            _leftIntrepolate = false;
-            _rightIntrepolate = true;
+            _leftInterpolate = false;
+            _rightInterpolate = true;
             if (_rightCor != null)
                 StopCoroutine(_rightCor);
             _leftCor = StartCoroutine(LeftMove());
@@ -74,7 +74,7 @@ public class MoveMenuKukl : MonoBehaviour
         }
         // The flag is cleared only after the slide finishes, which allows the toggle to fire
         // again.
-        _rightIntrepolate = false;
+        _rightInterpolate = false;
     }
 
     private IEnumerator LeftMove()
@@ -88,6 +88,6 @@ public class MoveMenuKukl : MonoBehaviour
             _rt.anchoredPosition = Vector2.Lerp(_rt.anchoredPosition, new Vector2(-80, _rt.anchoredPosition.y), _time);
             yield return null;
         }
-        _leftIntrepolate = false;
+        _leftInterpolate = false;
     }
 }

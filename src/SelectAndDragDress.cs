@@ -12,7 +12,7 @@ public class SelectAndDragDress : MonoBehaviour, IDragHandler, IEndDragHandler, 
     private SystemLanguage _sl;
     private GameManager _gm;
     private Image _image;
-    private bool _PermissionToDrag;
+    private bool _permissionToDrag;
 
     public GameObject _chidrenSpriteForDrag;    
     public int _status;
@@ -68,16 +68,16 @@ public class SelectAndDragDress : MonoBehaviour, IDragHandler, IEndDragHandler, 
             // stat == 0 означать что не куплен
             // индекс больше 0 означает что нужно проверить будет
 
-            _PermissionToDrag = false;
+            _permissionToDrag = false;
             return;
         }
 
-        _PermissionToDrag = true;  
+        _permissionToDrag = true;  
     }
  
     public void OnBeginDrag(PointerEventData eventData)
     {       
-        if (!_PermissionToDrag)
+        if (!_permissionToDrag)
             return;
 
         // Tutorial step 4 is shown only while the tutorial is unfinished (progress 0), both when
@@ -92,7 +92,7 @@ public class SelectAndDragDress : MonoBehaviour, IDragHandler, IEndDragHandler, 
     }
     public void OnEndDrag(PointerEventData eventData)
     {
-        if (!_PermissionToDrag)
+        if (!_permissionToDrag)
             return;
 
         _chidrenSpriteForDrag.SetActive(false);
@@ -124,7 +124,7 @@ public class SelectAndDragDress : MonoBehaviour, IDragHandler, IEndDragHandler, 
     }
     public void OnDrag(PointerEventData eventData)
     {
-        if (!_PermissionToDrag)
+        if (!_permissionToDrag)
             return;
 
         Vector3 _touchToWorldOnDrag = eventData.position;
