@@ -34,7 +34,7 @@ public class EyeMove : MonoBehaviour
             rb.velocity = moveDir * speed * Time.deltaTime * 30;
             // The position is clamped to x in [-0.5, -0.33] and y in [0.61, 1.04] after the
             // velocity is set, so the eye stays in its socket.
-            transform.position = new Vector3(Mathf.Clamp(transform.position.x, -0.5f, -0.33f), Mathf.Clamp(transform.position.y, 0.61f, 1.04f)); ;
+            transform.position = new Vector3(Mathf.Clamp(transform.position.x, -0.5f, -0.33f), Mathf.Clamp(transform.position.y, 0.61f, 1.04f));
 
         }
     }
